@@ -1,0 +1,171 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>One test a job, through the player's scenes and commands; randomness stays in.</summary>
+public class JobTests : Round
+{
+    /// <summary>Picks the first board of the turn, waits for it to stand, cuts it three times and waits for the end of the turn.</summary>
+    static string CutTurn(params string[] foods)
+    {
+        var food = foods.First(f => Find(f + "(Clone)") != null);
+        Do($"click {food}(Clone)", "wait 1.1", $"click {food}", "wait 0.6", $"click {food}", "wait 0.6", $"click {food}", "wait 2.1");
+        return food;
+    }
+
+    [Fact]
+    public void Job01_Splash_LoadsHomeOneSecondAfterTheAnimation()
+    {
+        PlayerPrefs.SetInt("称号", 5);
+        SceneManager.LoadScene(0);
+        Assert.Equal(0, PlayerPrefs.GetInt("称号", -1));
+        Do("send GameStart OnAniEnd", "wait 0.9");
+        Assert.NotNull(Find("GameStart"));
+        Do("wait 0.2");
+        Assert.Null(Find("GameStart"));
+        Assert.NotNull(Find("GameController"));
+    }
+
+    [Fact]
+    public void Job02_PickAPet_SavesItTintsWhilePressedAndShowsOnlyIt()
+    {
+        Load(1);
+        var clothes = Find("pigMeiClothes").GetComponent<SpriteRenderer>();
+        Do("down pigMeng");
+        Assert.Equal(0, PlayerPrefs.GetInt("pet", -1));
+        Do("down pigMei");
+        Assert.Equal(1, PlayerPrefs.GetInt("pet", -1));
+        Assert.Equal(0.8f, clothes.color.g);
+        Assert.Equal(1f, Find("pigMei").GetComponent<SpriteRenderer>().color.g);
+        Do("up pigMei");
+        Assert.Equal(1f, clothes.color.g);
+        Assert.Null(Find("pigMeng"));
+        Assert.Equal(Find("pos").transform.position.x, Find("pigMei").transform.position.x);
+        Assert.Equal("oink", Clip("pigMei"));
+        Assert.NotNull(Find("fry"));
+        Assert.NotNull(Find("soup"));
+        Assert.NotNull(Find("midDesk"));
+        Assert.Null(Find("title"));
+        Assert.Null(Find("sideDesk1"));
+        Assert.Null(Find("die2"));
+        Assert.Equal(Find("posdie").transform.position.y, Find("die1").transform.position.y);
+    }
+
+    [Fact]
+    public void Job03_FryOrSoup_ThenCutting()
+    {
+        SceneManager.LoadScene(1);
+        Do("send GameController TakeFry");
+        Assert.Equal("fry", PlayerPrefs.GetString("dodish"));
+        Do("send GameController TakeSoup", "send GameController CuttingScene");
+        Assert.Equal("soup", PlayerPrefs.GetString("dodish"));
+        Assert.Equal(6, Roots("rou(Clone)").Length + Roots("yu(Clone)").Length);
+        Assert.Equal(3, Roots("rou(Clone)").Length);
+    }
+
+    [Fact]
+    public void Job04_Popup_PausesAndLocksThePigsUntilClosed()
+    {
+        Load(1);
+        Do("send GameController OnPopupOpen", "click pigMei");
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(Collider(Find("pigMeng")));
+        Assert.Equal(-1, PlayerPrefs.GetInt("pet", -1));
+        Do("send GameController OnPopopClose");
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(Collider(Find("pigMeng")) && Collider(Find("pigMei")));
+    }
+
+    [Fact]
+    public void Job05_MusicOffAndOn_ThenQuit()
+    {
+        Load(1);
+        Assert.Equal("music", Clip("GameController"));
+        Do("send GameController OnMusicBtnClick");
+        Assert.Null(Clip("GameController"));
+        Do("send GameController OnMusicCloseBtnClick");
+        Assert.Equal("music", Clip("GameController"));
+        bool quit = false;
+        Action onQuit = () => quit = true;
+        Application.quitting += onQuit;
+        Do("send GameController OnCloseBtnClick");
+        Application.quitting -= onQuit;
+        Assert.True(quit);
+    }
+
+    [Fact]
+    public void Job06_PickABoard_ThreeCuts_NextButtonTwoSecondsLater()
+    {
+        Load(2);
+        var food = Find("rou(Clone)") != null ? "rou" : "yu";
+        var board = Find(food + "(Clone)");
+        Do($"click {food}(Clone)", "wait 0.5");
+        Assert.Equal(food, PlayerPrefs.GetString("mainfood"));
+        Assert.False(Collider(board));
+        Assert.Null(Find("tip"));
+        Do("wait 0.6");
+        Assert.True(Collider(board));
+        Assert.NotNull(Find("tip"));
+        Assert.Equal(0.5f, board.transform.position.y);
+        Assert.Equal(1f, board.transform.localScale.x);
+        Do($"click {food}");
+        Assert.Equal(food + "Slice1", board.transform.Find("dish4").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.All(Engine.roots.Where(o => o.name.EndsWith("(Clone)") && o.GetComponent<CuttingBoard>() != null), o => Assert.False(Collider(o)));
+        Do("wait 0.6", $"click {food}", "wait 0.6", $"click {food}", "wait 0.6");
+        Assert.Equal(food + "Slice3", board.transform.Find("dish2").GetComponent<SpriteRenderer>().sprite.name);
+        var knife = Find("knife(Clone)");
+        Do($"click {food}", "wait 1.2");
+        Assert.Same(knife, Find("knife(Clone)"));
+        Assert.Null(Find("nextBtn"));
+        Do("wait 0.2");
+        Assert.NotNull(Find("nextBtn"));
+        Assert.False(board.activeSelf);
+    }
+
+    [Fact]
+    public void Job07_ThreeTurns_PicksShown_OkThenCookingOrHome()
+    {
+        Load(2);
+        Do("send GameController003 BackToHome");
+        Assert.NotNull(Find("GameController"));
+        Load(2);
+        var gc = GameController003._instance;
+        var picks = new[] { CutTurn("rou", "yu") };
+        Do("send GameController003 NextFood");
+        Assert.Empty(Roots("rou(Clone)").Concat(Roots("yu(Clone)")));
+        picks = picks.Append(CutTurn("qingcai", "tudou")).ToArray();
+        Do("send GameController003 NextFood");
+        gc.nextBtn.SetActive(false); // as the Next button's own click hides it
+        picks = picks.Append(CutTurn("cong", "jiang")).ToArray();
+        Assert.True(gc.okBtn.activeSelf);
+        Assert.False(gc.nextBtn.activeSelf);
+        Assert.Equal(picks, new[] { PlayerPrefs.GetString("mainfood"), PlayerPrefs.GetString("assistfood"), PlayerPrefs.GetString("seasoner") });
+        var spots = new[] { gc.pos1, gc.pos2, gc.pos3 };
+        for (int i = 0; i < 3; i++)
+        {
+            var shown = Find(picks[i] + "2(Clone)");
+            Assert.Equal(spots[i].position.x, shown.transform.position.x);
+            Assert.False(Collider(shown));
+        }
+        Do("send GameController003 ToFryScene");
+        Assert.NotNull(Find("GameController006"));
+    }
+
+    [Fact]
+    public void Job08_ChangeThePickBeforeCutting()
+    {
+        Load(2);
+        var a = Find("rou(Clone)") != null ? "rou" : "yu";
+        var b = a == "rou" ? "yu" : "rou";
+        var boardA = Find(a + "(Clone)");
+        var slot = boardA.transform.position;
+        Do($"click {a}(Clone)", "wait 1.1", $"click {b}(Clone)");
+        Assert.Equal(b, PlayerPrefs.GetString("mainfood"));
+        Assert.Equal(slot.y, boardA.transform.position.y);
+        Assert.True(Collider(boardA));
+        Do("wait 1.1");
+        Assert.Equal(0.5f, boardA.transform.localScale.x);
+    }
+}
