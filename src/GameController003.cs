@@ -199,9 +199,9 @@ public class GameController003 : MonoBehaviour
         selectfood = food;
 
         foreach(GameObject item in mainfood) {
-            // Clones carry the "(Clone)" suffix. After the rename, a reselected item matches no
-            // list and is not saved again.
-            if(item.name+"(Clone)" == food.name) {
+            // Clones carry the "(Clone)" suffix until the rename below, so a board picked again
+            // matches under the prefab's own name and is saved like a first pick.
+            if(item.name+"(Clone)" == food.name || item.name == food.name) {
                 PlayerPrefs.SetString("mainfood",item.name);
                 selectfood.name = item.name;
                 return;
@@ -209,7 +209,7 @@ public class GameController003 : MonoBehaviour
         }
 
         foreach(GameObject item in assistfood) {
-            if(item.name+"(Clone)" == food.name) {
+            if(item.name+"(Clone)" == food.name || item.name == food.name) {
                 PlayerPrefs.SetString("assistfood",item.name);
                 selectfood.name = item.name;
                 return;
@@ -217,7 +217,7 @@ public class GameController003 : MonoBehaviour
         }
 
          foreach(GameObject item in seasoner) {
-            if(item.name+"(Clone)" == food.name) {
+            if(item.name+"(Clone)" == food.name || item.name == food.name) {
                 PlayerPrefs.SetString("seasoner",item.name);
                 selectfood.name = item.name;
                 return;

@@ -167,5 +167,8 @@ public class JobTests : Round
         Assert.True(Collider(boardA));
         Do("wait 1.1");
         Assert.Equal(0.5f, boardA.transform.localScale.x);
+        Do($"click {a}", "wait 1.1");
+        Assert.Equal(a, PlayerPrefs.GetString("mainfood"));
+        Assert.Equal(0.5f, boardA.transform.position.y);
     }
 }
