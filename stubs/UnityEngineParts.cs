@@ -68,11 +68,12 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    /// <summary>A disabled source does not play.</summary>
+    /// <summary>A disabled source does not play; a new clip stops it.</summary>
     public class AudioSource : Behaviour
     {
         bool playing;
-        public AudioClip clip;
+        AudioClip sound;
+        public AudioClip clip { get => sound; set { sound = value; playing = false; } }
         public bool isPlaying => playing && enabled;
         public void Play() => playing = enabled;
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -41,6 +42,7 @@ public class CookingTests : Round
         Assert.Null(piece.transform.parent);
         Assert.Equal("rouPiece", piece.GetComponent<SpriteRenderer>().sprite.name);
         Assert.False(piece.GetComponent<BoxCollider2D>().isTrigger);
+        Assert.InRange(piece.GetComponent<Rigidbody2D>().velocity.y, -30, -5);
         Assert.Equal(gc.readypos1.position.x, Find("rou2(Clone)").transform.position.x);
         Do("click rou2(Clone)", "wait 1.1", "click qingcai2(Clone)", "wait 1.1");
         Assert.Equal(2, gc.foodIn);
@@ -77,6 +79,9 @@ public class CookingTests : Round
         Assert.Equal(60f, Find("shuihu").transform.rotation.eulerAngles.z);
         Do("send GameController006 OnFry");
         Assert.Equal("fry", Clip("GameController006"));
+        Load(3, "fry");
+        Do("send GameController006 WaitSoup", "wait 1.1");
+        Assert.Equal(1.5f, Find("you").transform.localScale.y);
     }
 
     [Fact]
@@ -85,9 +90,20 @@ public class CookingTests : Round
         Load(3, "soup");
         var gc = GameController006._instance;
         Do("send GameController006 CheckFood", "send GameController006 CheckFood", "send GameController006 CheckFood");
-        for (int i = 0; i < 4; i++) Do("send Tool AriseTool", "drag shaozi 0 0 1.1");
+        Do("send Tool AriseTool", "click shaozi");
+        var spoon = Find("shaozi").transform;
+        Assert.Equal(4f, spoon.localPosition.x);
+        // each stir follows the pointer, moved 3 to the right and kept in the bounds, for one second
+        var stirs = new[] { (-4f, 0.5f, -1f, 0.5f), (9f, 9f, 2f, 1f), (-9f, -9f, -1.5f, -1f), (-4f, 0.5f, -1f, 0.5f) };
+        for (int i = 0; i < stirs.Length; i++)
+        {
+            var (x, y, toX, toY) = stirs[i];
+            if (i > 0) Do("send Tool AriseTool");
+            Do(FormattableString.Invariant($"drag shaozi {x} {y} 1.1"), "drag shaozi 0 0");
+            Assert.Equal(new Vector3(toX, toY, 0), spoon.localPosition);
+        }
         Assert.Null(Find("tip"));
-        Assert.NotNull(Find("wuqi"));
+        Assert.Null(Find("wuqi").transform.parent);
         Assert.False(gc.okBtn.activeSelf);
         Assert.NotNull(Find("yan"));
         Do("send Tool AriseTool", "drag shaozi 0 0 1.1");
@@ -168,6 +184,8 @@ public class CookingTests : Round
         Assert.False(Find("pigMeng").GetComponent<Animator>().GetBool("isGood"));
         Assert.All(gc.stars, star => Assert.True(star.activeSelf));
         Assert.Equal("7", gc.scoreText.text);
+        Do("send pigMeng OnDelicious");
+        Assert.Equal("yummy", Clip("pigMeng"));
         Do("send pigMeng Unpalatable", "send pigMeng OnUnpalatable");
         int added = PlayerPrefs.GetInt("score") - 7;
         Assert.InRange(added, 1, 2);

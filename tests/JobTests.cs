@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -41,16 +42,11 @@ public class JobTests : Round
         Assert.Equal(1f, Find("pigMei").GetComponent<SpriteRenderer>().color.g);
         Do("up pigMei");
         Assert.Equal(1f, clothes.color.g);
-        Assert.Null(Find("pigMeng"));
         Assert.Equal(Find("pos").transform.position.x, Find("pigMei").transform.position.x);
         Assert.Equal("oink", Clip("pigMei"));
-        Assert.NotNull(Find("fry"));
-        Assert.NotNull(Find("soup"));
-        Assert.NotNull(Find("midDesk"));
-        Assert.Null(Find("title"));
-        Assert.Null(Find("sideDesk1"));
-        Assert.Null(Find("die2"));
-        Assert.Equal(Find("posdie").transform.position.y, Find("die1").transform.position.y);
+        Assert.All(new[] { "fry", "soup", "midDesk", "die1" }, name => Assert.NotNull(Find(name)));
+        Assert.All(new[] { "pigMeng", "title", "sideDesk1", "die2" }, name => Assert.Null(Find(name)));
+        Assert.Equal(Find("posdie").transform.position.x, Find("die1").transform.position.x);
     }
 
     [Fact]
@@ -71,7 +67,7 @@ public class JobTests : Round
         Load(1);
         Do("send GameController OnPopupOpen", "click pigMei");
         Assert.Equal(0, Time.timeScale);
-        Assert.False(Collider(Find("pigMeng")));
+        Assert.False(Collider(Find("pigMeng")) || Collider(Find("pigMei")));
         Assert.Equal(-1, PlayerPrefs.GetInt("pet", -1));
         Do("send GameController OnPopopClose");
         Assert.Equal(1, Time.timeScale);
@@ -111,13 +107,20 @@ public class JobTests : Round
         Assert.Equal(0.5f, board.transform.position.y);
         Assert.Equal(1f, board.transform.localScale.x);
         Do($"click {food}");
-        Assert.Equal(food + "Slice1", board.transform.Find("dish4").GetComponent<SpriteRenderer>().sprite.name);
+        var slice = board.transform.Find("dish4");
+        Assert.Null(Find("tip"));
+        Assert.False(Collider(board));
+        Assert.Equal("cut", Clip("GameController003"));
+        Assert.InRange(slice.GetComponent<Rigidbody2D>().velocity.x, 15, 29);
+        Assert.NotNull(slice.GetComponent<BoxCollider2D>());
         Assert.All(Engine.roots.Where(o => o.name.EndsWith("(Clone)") && o.GetComponent<CuttingBoard>() != null), o => Assert.False(Collider(o)));
         Do("wait 0.6", $"click {food}", "wait 0.6", $"click {food}", "wait 0.6");
-        Assert.Equal(food + "Slice3", board.transform.Find("dish2").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Single(Roots("knife(Clone)"));
+        Assert.Equal(new[] { 1, 2, 3 }.Select(i => food + "Slice" + i), new[] { "dish4", "dish3", "dish2" }.Select(d => board.transform.Find(d).GetComponent<SpriteRenderer>().sprite.name));
         var knife = Find("knife(Clone)");
         Do($"click {food}", "wait 1.2");
         Assert.Same(knife, Find("knife(Clone)"));
+        Assert.Equal(0, knife.GetComponent<Rigidbody2D>().gravityScale);
         Assert.Null(Find("nextBtn"));
         Do("wait 0.2");
         Assert.NotNull(Find("nextBtn"));
@@ -132,15 +135,18 @@ public class JobTests : Round
         Assert.NotNull(Find("GameController"));
         Load(2);
         var gc = GameController003._instance;
-        var picks = new[] { CutTurn("rou", "yu") };
-        Do("send GameController003 NextFood");
-        Assert.Empty(Roots("rou(Clone)").Concat(Roots("yu(Clone)")));
-        picks = picks.Append(CutTurn("qingcai", "tudou")).ToArray();
-        Do("send GameController003 NextFood");
-        gc.nextBtn.SetActive(false); // as the Next button's own click hides it
-        picks = picks.Append(CutTurn("cong", "jiang")).ToArray();
+        var picks = new List<string>();
+        foreach (var foods in new[] { new[] { "rou", "yu" }, new[] { "qingcai", "tudou" }, new[] { "cong", "jiang" } })
+        {
+            picks.Add(CutTurn(foods));
+            Assert.Null(Find(picks.Last()));
+            Assert.Equal(picks.Count < 3, gc.nextBtn.activeSelf);
+            if (picks.Count == 3) break;
+            gc.nextBtn.SetActive(false); // hidden again, so that each turn is seen to show it or not
+            Do("send GameController003 NextFood");
+            Assert.Empty(foods.SelectMany(food => Roots(food + "(Clone)")));
+        }
         Assert.True(gc.okBtn.activeSelf);
-        Assert.False(gc.nextBtn.activeSelf);
         Assert.Equal(picks, new[] { PlayerPrefs.GetString("mainfood"), PlayerPrefs.GetString("assistfood"), PlayerPrefs.GetString("seasoner") });
         var spots = new[] { gc.pos1, gc.pos2, gc.pos3 };
         for (int i = 0; i < 3; i++)
@@ -161,7 +167,7 @@ public class JobTests : Round
         var b = a == "rou" ? "yu" : "rou";
         var boardA = Find(a + "(Clone)");
         var slot = boardA.transform.position;
-        Do($"click {a}(Clone)", "wait 1.1", $"click {b}(Clone)");
+        Do($"click {a}(Clone)", "wait 0.5", $"click {b}(Clone)");
         Assert.Equal(b, PlayerPrefs.GetString("mainfood"));
         Assert.Equal(slot.y, boardA.transform.position.y);
         Assert.True(Collider(boardA));

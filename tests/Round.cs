@@ -21,13 +21,16 @@ public abstract class Round
     protected static bool Collider(GameObject go) => go.GetComponent<BoxCollider2D>().enabled;
     protected static string Clip(string name) => Find(name).GetComponent<AudioSource>() is var a && a.isPlaying ? a.clip.name : null;
 
-    /// <summary>Loads a scene with rou, qingcai and cong picked, and the dish when given.</summary>
+    /// <summary>Loads a scene, after cutting with rou, qingcai and cong picked, and the dish when given.</summary>
     protected static void Load(int scene, string dodish = null)
     {
         if (dodish != null) PlayerPrefs.SetString("dodish", dodish);
-        PlayerPrefs.SetString("mainfood", "rou");
-        PlayerPrefs.SetString("assistfood", "qingcai");
-        PlayerPrefs.SetString("seasoner", "cong");
+        if (scene > 2)
+        {
+            PlayerPrefs.SetString("mainfood", "rou");
+            PlayerPrefs.SetString("assistfood", "qingcai");
+            PlayerPrefs.SetString("seasoner", "cong");
+        }
         SceneManager.LoadScene(scene);
     }
 }
