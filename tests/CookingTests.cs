@@ -90,7 +90,7 @@ public class CookingTests : Round
         Load(3, "soup");
         var gc = GameController006._instance;
         Do("send GameController006 CheckFood", "send GameController006 CheckFood", "send GameController006 CheckFood");
-        Do("send Tool AriseTool", "click shaozi");
+        Do("send Tool AriseTool", "click shaozi", "click shaozi");
         var spoon = Find("shaozi").transform;
         Assert.Equal(4f, spoon.localPosition.x);
         // each stir follows the pointer, moved 3 to the right and kept in the bounds, for one second

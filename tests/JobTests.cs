@@ -33,9 +33,11 @@ public class JobTests : Round
     public void Job02_PickAPet_SavesItTintsWhilePressedAndShowsOnlyIt()
     {
         Load(1);
-        var clothes = Find("pigMeiClothes").GetComponent<SpriteRenderer>();
-        Do("down pigMeng");
+        Do("click pigMeng");
         Assert.Equal(0, PlayerPrefs.GetInt("pet", -1));
+        Assert.Null(Find("pigMei"));
+        Load(1);
+        var clothes = Find("pigMeiClothes").GetComponent<SpriteRenderer>();
         Do("down pigMei");
         Assert.Equal(1, PlayerPrefs.GetInt("pet", -1));
         Assert.Equal(0.8f, clothes.color.g);
@@ -111,7 +113,9 @@ public class JobTests : Round
         Assert.Null(Find("tip"));
         Assert.False(Collider(board));
         Assert.Equal("cut", Clip("GameController003"));
-        Assert.InRange(slice.GetComponent<Rigidbody2D>().velocity.x, 15, 29);
+        var body = slice.GetComponent<Rigidbody2D>();
+        Assert.InRange(body.velocity.x, 15, 29);
+        Assert.Equal((0f, 1f, 1f), (body.gravityScale, body.drag, body.angularDrag));
         Assert.NotNull(slice.GetComponent<BoxCollider2D>());
         Assert.All(Engine.roots.Where(o => o.name.EndsWith("(Clone)") && o.GetComponent<CuttingBoard>() != null), o => Assert.False(Collider(o)));
         Do("wait 0.6", $"click {food}", "wait 0.6", $"click {food}", "wait 0.6");
