@@ -96,8 +96,8 @@ public static class Program
         var scale = transform.localScale;
         if (scale.x != 1 || scale.y != 1 || scale.z != 1) line += " scale " + scale;
         if (go.GetComponent<BoxCollider2D>() is BoxCollider2D collider && !collider.enabled) line += " collider off";
-        foreach (var parameter in go.GetComponent<Animator>()?.bools ?? Enumerable.Empty<System.Collections.Generic.KeyValuePair<string, bool>>())
-            line += $" {parameter.Key}={parameter.Value}";
+        if (go.GetComponent<Animator>() is Animator animator)
+            foreach (var parameter in animator.bools) line += $" {parameter.Key}={parameter.Value}";
         if (go.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying) line += " playing " + audio.clip?.name;
         if (go.GetComponent<Text>() is Text text) line += $" text \"{text.text}\"";
         Console.WriteLine(line);

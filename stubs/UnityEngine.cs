@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -76,7 +75,6 @@ namespace UnityEngine
                         var value = field.GetValue(component);
                         field.SetValue(copy, value is Events.UnityEvent ? new Events.UnityEvent() : value);
                     }
-                if (copy is MonoBehaviour behaviour) behaviour.awoken = behaviour.started = false;
                 copy.gameObject = clone;
                 clone.components.Add(copy);
             }
@@ -252,17 +250,16 @@ namespace UnityEngine
         {
             for (MonoBehaviour[] due; (due = Live().Where(b => b.awoken && !b.started && b.enabled).ToArray()).Length > 0;)
                 foreach (var behaviour in due)
-                    if (!behaviour.started)
-                    {
-                        behaviour.started = true;
-                        Call(behaviour, "Start");
-                    }
+                {
+                    behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
         }
 
         /// <summary>Awake (the first time) and OnEnable on an object that became active, and its active descendants.</summary>
         internal static void Wake(GameObject go)
         {
-            if (loading || !go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return;
             foreach (var behaviour in go.components.OfType<MonoBehaviour>().ToArray()) Awaken(behaviour);
             foreach (var child in go.transform.children.ToArray()) Wake(child.gameObject);
         }
@@ -304,15 +301,7 @@ namespace UnityEngine
         /// <summary>Calls the named method, private ones too, when the target has it.</summary>
         internal static object Call(object target, string methodName, params object[] args)
         {
-            try
-            {
-                return target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
-            }
+            return target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, args);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>One test a job, through the player's scenes and commands; randomness stays in.</summary>
@@ -20,7 +19,7 @@ public class JobTests : Round
     public void Job01_Splash_LoadsHomeOneSecondAfterTheAnimation()
     {
         PlayerPrefs.SetInt("称号", 5);
-        SceneManager.LoadScene(0);
+        Load(0);
         Assert.Equal(0, PlayerPrefs.GetInt("称号", -1));
         Do("send GameStart OnAniEnd", "wait 0.9");
         Assert.NotNull(Find("GameStart"));
@@ -54,7 +53,7 @@ public class JobTests : Round
     [Fact]
     public void Job03_FryOrSoup_ThenCutting()
     {
-        SceneManager.LoadScene(1);
+        Load(1);
         Do("send GameController TakeFry");
         Assert.Equal("fry", PlayerPrefs.GetString("dodish"));
         Do("send GameController TakeSoup", "send GameController CuttingScene");
