@@ -115,7 +115,7 @@ public class GameController006 : MonoBehaviour
             //为什么要加+ 因为主食材食材放入锅中是干掉 食材原物体 创造一个新物体
             if (item.name == PlayerPrefs.GetString("mainfood") + 2)
             {
-                GameObject go = Instantiate(item, readypos1.position, Quaternion.identity) as GameObject;
+                Instantiate(item, readypos1.position, Quaternion.identity);
             }
         }
 
@@ -123,7 +123,7 @@ public class GameController006 : MonoBehaviour
         {
             if (item.name == PlayerPrefs.GetString("assistfood") + 2)
             {
-                GameObject go = Instantiate(item, readypos2.position, Quaternion.identity) as GameObject;
+                Instantiate(item, readypos2.position, Quaternion.identity);
             }
         }
 
@@ -131,7 +131,7 @@ public class GameController006 : MonoBehaviour
         {
             if (item.name == PlayerPrefs.GetString("seasoner") + 2)
             {
-                GameObject go = Instantiate(item, readypos3.position, Quaternion.identity) as GameObject;
+                Instantiate(item, readypos3.position, Quaternion.identity);
             }
         }
 
