@@ -35,10 +35,7 @@ public class CuttingBoard : MonoBehaviour {
   /// </summary>
   void Start () {
     current = transform.localScale;
-    var x = current.x;
-    var y = current.y;
-    var z = current.z;
-    target = new Vector3 (2 * x, 2 * y, 2 * z);
+    target = new Vector3 (2 * current.x, 2 * current.y, 2 * current.z);
     //添加砧板移动结束回调,解决移动时被点击
     tweens = GetComponents<DOTweenAnimation>();
     foreach (var item in tweens)
