@@ -24,8 +24,8 @@ public class Dish : MonoBehaviour {
     dishes = transform.GetComponentsInChildren<SpriteRenderer>();
 
     // A missing key reads as 0, so pigMeng is the default pet.
-    var a = PlayerPrefs.GetInt("pet");
-    if(a == 0)
+    var petIndex = PlayerPrefs.GetInt("pet");
+    if(petIndex == 0)
     {
       customer = pigMeng;
     }
@@ -41,9 +41,9 @@ public class Dish : MonoBehaviour {
   void Init()
   {
     //根据选择食物的类型来初始化食物的显示
-    var a = PlayerPrefs.GetString("mainfood");
-    var b = PlayerPrefs.GetString("assistfood");
-    var c = PlayerPrefs.GetString("seasoner");
+    var mainName = PlayerPrefs.GetString("mainfood");
+    var assistName = PlayerPrefs.GetString("assistfood");
+    var seasonName = PlayerPrefs.GetString("seasoner");
     Sprite main = null;
     Sprite assist = null;
     Sprite season = null;
@@ -51,21 +51,21 @@ public class Dish : MonoBehaviour {
     // stays null.
     foreach (var item in mainFood)
     {
-      if(item.name == a)
+      if(item.name == mainName)
       {
         main = item;
       }
     }
     foreach (var item in assistFood)
     {
-      if(item.name == b)
+      if(item.name == assistName)
       {
         assist = item;
       }
     }
     foreach (var item in seasonFood)
     {
-      if(item.name == c)
+      if(item.name == seasonName)
       {
         season = item;
       }
@@ -110,15 +110,15 @@ public class Dish : MonoBehaviour {
      if(dishes == null)
       return;
     //限制食物位置
-    Vector3 a ;
+    Vector3 platePos ;
     var pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
     pos = LimitPos(pos);
     // z is fixed at 1 because the screen-to-world point takes the camera's depth.
     transform.position = new Vector3( pos.x,pos.y , 1);  
-    a = transform.position;
+    platePos = transform.position;
     // The pet's mouth area is x between -0.6 and 2 and y between -2 and 0. OnMouseUp uses the same
     // bounds.
-    if(a.x<2 & a.x>-0.6 && a.y > -2 && a.y < 0)
+    if(platePos.x<2 & platePos.x>-0.6 && platePos.y > -2 && platePos.y < 0)
     {
       pet.OpenMouth(true);
     }
@@ -163,8 +163,8 @@ public class Dish : MonoBehaviour {
     if(dishes == null)
       return;
     
-   Vector3 a = transform.position;
-    if(a.x<2 & a.x>-0.6 && a.y > -2 && a.y < 0)
+   Vector3 platePos = transform.position;
+    if(platePos.x<2 & platePos.x>-0.6 && platePos.y > -2 && platePos.y < 0)
     {//碰到了宠物的脸，脸周围修改一下
       //隐藏起来
       foreach (var item in dishes)
@@ -184,8 +184,8 @@ public class Dish : MonoBehaviour {
       pet.OpenMouth(false);
       pet.EatFood();
       //判定食物好不好吃
-      int a1 = Random.Range(1,11);
-      if(a1> 3)
+      int roll = Random.Range(1,11);
+      if(roll> 3)
       {
         pet.Taste(true);
       }

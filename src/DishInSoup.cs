@@ -39,8 +39,8 @@ public class DishInSoup : MonoBehaviour {
 		{
 			// Each piece gets a push sideways of -10 to 20 and downward of 5 to 30.
 			float x = Random.Range(-10f,20f);
-      		float xx = Random.Range(-5f,-30f);
-      		item.AddForce( new Vector2(x, xx) );
+      		float y = Random.Range(-5f,-30f);
+      		item.AddForce( new Vector2(x, y) );
       		item.transform.rotation = Quaternion.Euler(Vector3.zero);
       		// Pieces become solid colliders, and detaching them keeps the rewind below from
       		// pulling them back.

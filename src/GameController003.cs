@@ -44,7 +44,7 @@ public class GameController003 : MonoBehaviour
 
     public GameObject nextBtn;
 
-    private GameObject kgo;
+    private GameObject knifeClone;
 
     public Transform pos1;
     public Transform pos2;
@@ -163,10 +163,10 @@ public class GameController003 : MonoBehaviour
         // The collider is off for half a second so a quick second tap does not cut again.
         selectfood.GetComponent<BoxCollider2D>().enabled = false; 
         // Only one knife exists at a time, so the previous one is removed.
-        Destroy(kgo);
+        Destroy(knifeClone);
         audio.clip = cutClip;
         audio.Play();
-        kgo = Instantiate(knife,pos.position,Quaternion.identity) as GameObject;
+        knifeClone = Instantiate(knife,pos.position,Quaternion.identity) as GameObject;
 
         // The food is passed in, so a reselection meanwhile does not change which one gets
         // re-enabled.
@@ -178,8 +178,8 @@ public class GameController003 : MonoBehaviour
         // Scaled time, so a paused game delays this.
         yield return new WaitForSeconds(0.5f);
         food.GetComponent<BoxCollider2D>().enabled = true;
-        kgo.GetComponent<Rigidbody2D>().gravityScale = 0;
-        kgo.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        knifeClone.GetComponent<Rigidbody2D>().gravityScale = 0;
+        knifeClone.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
     }
 
     public void OnSelectFood(GameObject food) {

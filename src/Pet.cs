@@ -10,13 +10,13 @@ public class Pet : MonoBehaviour
     /// </summary>
     public void OnMouseDown()
     {
-        SpriteRenderer[] arr = transform.GetComponentsInChildren<SpriteRenderer>();
-        foreach (SpriteRenderer go in arr)
+        SpriteRenderer[] renderers = transform.GetComponentsInChildren<SpriteRenderer>();
+        foreach (SpriteRenderer renderer in renderers)
         {
-            if (go == GetComponent<SpriteRenderer>())
+            if (renderer == GetComponent<SpriteRenderer>())
                 continue;
 
-            go.color = selectColor;
+            renderer.color = selectColor;
         }
 
         string gameObjectName = gameObject.name;
@@ -34,14 +34,14 @@ public class Pet : MonoBehaviour
 
     void OnMouseUp()
     {
-        SpriteRenderer[] arr = transform.GetComponentsInChildren<SpriteRenderer>();
+        SpriteRenderer[] renderers = transform.GetComponentsInChildren<SpriteRenderer>();
 
-        foreach (SpriteRenderer go in arr)
+        foreach (SpriteRenderer renderer in renderers)
         {
-            if (go == GetComponent<SpriteRenderer>())
+            if (renderer == GetComponent<SpriteRenderer>())
                 continue;
             //恢复
-            go.color = Color.white;
+            renderer.color = Color.white;
         }
 
         // Selection happens on release, after the colours are restored.
